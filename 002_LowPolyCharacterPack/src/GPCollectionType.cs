@@ -1,0 +1,11 @@
+/** Collection types. */
+public enum GPCollectionType
+{
+
+    /** Globally. */
+    GLOBAL = 0,
+
+    /** For friends. */
+    FRIENDS = 1
+
+}

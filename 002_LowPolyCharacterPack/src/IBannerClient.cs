@@ -1,0 +1,15 @@
+/// <summary>
+/// Banner sizes start at 1, so 0 is no size. The next enum starts at 0.
+/// </summary>
+public enum GADBannerSize
+{
+  BANNER = 1, SMART_BANNER = 2, FULL_BANNER = 3, LEADERBOARD = 4, MEDIUM_RECTANGLE = 5,
+};
+
+public enum GADInAppResolution
+{
+  RESOLUTION_SUCCESS,
+  RESOLUTION_FAILURE,
+  RESOLUTION_INVALID_PRODUCT,
+  RESOLUTION_CANCELLED,
+};
