@@ -170,11 +170,11 @@ public class TrafficAIRealistic : MonoBehaviour
             // Change Blinkers direction..........
             if ((aheadSteerDirection < 0) && (Distance < 40) && (ahead > 60))
             {
-                RightBlinker();
+                LeftBlinker();
             }
             else if ((aheadSteerDirection > 0) && (Distance < 40) && (ahead > 60))
             {
-                LeftBlinker();
+                RightBlinker();
             }
 
         }
