@@ -74,6 +74,7 @@ namespace RALNEVAN.LowPolyCharacterPack
 			// quads gives an empty array.
 			int meshCount = Mathf.CeilToInt(1f * tris / (1f * maxTrisPerMesh));
 
+            Cleanup();
             meshes = new Mesh[meshCount];
 
 			int i = 0;
@@ -94,8 +95,8 @@ namespace RALNEVAN.LowPolyCharacterPack
         static Mesh GetMesh(int triCount, int triOffset, int totalWidth, int totalHeight)
         {
             Mesh m = new Mesh();
-            // DontSave keeps these meshes out of the scene; Cleanup is the only place that
-            // destroys them.
+            // DontSave keeps these meshes out of the scene; Cleanup, which GetMeshes also runs
+            // before a rebuild, is the only place that destroys them.
             m.hideFlags = HideFlags.DontSave;
             Vector3[] v = new Vector3[triCount * 4];
 			Vector2[] uv = new Vector2[triCount * 4];
