@@ -78,7 +78,7 @@ class Program
 		GameObject zone3 = Zone(dropOff, 0, "FirstParking2");
 		zone3.AddComponent<FirstTriggerParkingout>().MyTriggerCheckOut = drop;
 		GameObject zone4 = Zone(dropOff, 4);
-		zone4.AddComponent<SecondTriggerParkingOUt>().MyTriggerCheckOut = drop;
+		zone4.AddComponent<SecondTriggerParkingOut>().MyTriggerCheckOut = drop;
 		GameObject prefabs = Make("Prefabs");
 		prefabs.SetActive(false);
 		drop.Pessengers_to_instantiate = new GameObject[2];

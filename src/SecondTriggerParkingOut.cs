@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class SecondTriggerParkingOUt : MonoBehaviour {
+public class SecondTriggerParkingOut : MonoBehaviour {
 
 	public TriggerCheckOut MyTriggerCheckOut;
 	

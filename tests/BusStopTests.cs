@@ -155,8 +155,8 @@ public class BusStopTests : Scene
 		stop.Instantiate_Rate = 0.5f;
 		zone1 = Zone<FirstTriggerParkingout>().gameObject;
 		zone1.GetComponent<FirstTriggerParkingout>().MyTriggerCheckOut = stop;
-		zone2 = Zone<SecondTriggerParkingOUt>().gameObject;
-		zone2.GetComponent<SecondTriggerParkingOUt>().MyTriggerCheckOut = stop;
+		zone2 = Zone<SecondTriggerParkingOut>().gameObject;
+		zone2.GetComponent<SecondTriggerParkingOut>().MyTriggerCheckOut = stop;
 		PlayerPrefs.SetInt("Coins", 7);
 		RCCCarControllerV2 car = bus.GetComponent<RCCCarControllerV2>();
 		Arrive();
