@@ -85,29 +85,29 @@ public class TrafficAIRealistic : MonoBehaviour
         else
         {
 
-            int previousNode = wayPointNumber % wayPoints.Length;
-            int nextpreviousNode = (wayPointNumber + 1) % wayPoints.Length;
+            int currentNode = wayPointNumber % wayPoints.Length;
+            int nextNode = (wayPointNumber + 1) % wayPoints.Length;
 
-            Quaternion NodeRoation = Quaternion.LookRotation(wayPoints[previousNode].position - transform.position, Vector3.up);
-            Quaternion AheadNode = Quaternion.LookRotation(wayPoints[nextpreviousNode].position - wayPoints[previousNode].position, Vector3.up);
+            Quaternion NodeRotation = Quaternion.LookRotation(wayPoints[currentNode].position - transform.position, Vector3.up);
+            Quaternion AheadNode = Quaternion.LookRotation(wayPoints[nextNode].position - wayPoints[currentNode].position, Vector3.up);
 
             // NextNodeAngle is how far the car's heading is off the target. ahead is how sharply
             // the route turns at that target.
-            float NextNodeAngle = Quaternion.Angle(NodeRoation, transform.rotation);
-            float ahead = Quaternion.Angle(AheadNode, NodeRoation);
+            float NextNodeAngle = Quaternion.Angle(NodeRotation, transform.rotation);
+            float ahead = Quaternion.Angle(AheadNode, NodeRotation);
 
             // Steering wheel angle change smoothly based on direction and Angle
-            float steerDirection = transform.InverseTransformPoint(wayPoints[previousNode].position).x;
+            float steerDirection = transform.InverseTransformPoint(wayPoints[currentNode].position).x;
             // The lateral offset is clamped to ±1, so any target more than 1 unit to the side gets
             // full steering.
             steerDirection = Mathf.Clamp(steerDirection, -1, 1);
 
             // This is the waypoint's own Transform, not a copy. Assigning forward rotates that
             // waypoint to the car's heading before the next one is measured in its frame.
-            Transform dummyForwardTrans = wayPoints[previousNode];
+            Transform dummyForwardTrans = wayPoints[currentNode];
             dummyForwardTrans.forward = transform.forward;
 
-            float aheadSteerDirection = dummyForwardTrans.InverseTransformPoint(wayPoints[nextpreviousNode].position).x;
+            float aheadSteerDirection = dummyForwardTrans.InverseTransformPoint(wayPoints[nextNode].position).x;
             aheadSteerDirection = Mathf.Clamp(aheadSteerDirection, -1, 1);
 
             // The target angle is capped at steerValue and eased in at rate 10·dt. With steerValue
