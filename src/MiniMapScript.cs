@@ -42,10 +42,10 @@ public class MiniMapScript : MonoBehaviour
     public virtual void OnGUI()
     {
         GUI.BeginGroup(new Rect(mapOffSetX, mapOffSetY, mapWidth, mapHeight), miniMap);
-        pX1 = GetMapPos(transform.position.x, (float)mapWidth, (float)sceneWidth);
-        pZ1 = GetMapPos(transform.position.z, (float)mapHeight, (float)sceneHeight);
-        pX2 = GetMapPos(enemy.transform.position.x, (float)mapWidth, (float)sceneWidth);
-        pZ2 = GetMapPos(enemy.transform.position.z, (float)mapHeight, (float)sceneHeight);
+        pX1 = GetMapPos(transform.position.x, mapWidth, sceneWidth);
+        pZ1 = GetMapPos(transform.position.z, mapHeight, sceneHeight);
+        pX2 = GetMapPos(enemy.transform.position.x, mapWidth, sceneWidth);
+        pZ2 = GetMapPos(enemy.transform.position.z, mapHeight, sceneHeight);
         playerMapX = pX1 - iconHalfSize;
         // GUI y grows downward, so scene z is flipped and shifted by mapHeight; z 0 lands at the
         // bottom edge.
