@@ -111,10 +111,10 @@ namespace RALNEVAN.LowPolyCharacterPack
 
                 // Integer division gives column and row; with width 10, quad 23 is column 3, row
                 // 2.
-                float u = ((triOffset + i) % totalWidth);
+                float x = ((triOffset + i) % totalWidth);
                 float y = ((triOffset + i) / totalWidth);
 				
-                float posX = Mathf.Floor(u) / totalWidth;
+                float posX = Mathf.Floor(x) / totalWidth;
                 float posY = Mathf.Floor(y) / totalHeight;
 
                 // Maps the 0..1 cell position to -1..1; all four corners share this point and
