@@ -45,9 +45,9 @@ public class LocalNotificationManager : MonoBehaviour {
 	public static void CancelLocalNotification(string message)
 	{
 		List<LocalNotificationTemplate> notifications =  AndroidNotificationManager.Instance.LoadPendingNotifications(true);
-		foreach(LocalNotificationTemplate not in notifications) {
-			if(not.message == message) {
-				AndroidNotificationManager.Instance.CancelLocalNotification(not.id, true);
+		foreach(LocalNotificationTemplate notification in notifications) {
+			if(notification.message == message) {
+				AndroidNotificationManager.Instance.CancelLocalNotification(notification.id, true);
 			}
 		}
 	} 
